@@ -102,7 +102,7 @@ namespace Lorsavo.SafetyCrcTool.Ui.Elements.Safety
             {
                 case NumberFormat.Hex:
                     return "hexadecimal (e.g. 0xFF)";
-                case NumberFormat.Decimal:
+                case NumberFormat.Integer:
                     return "integer (e.g. 255)";
                 default:
                     throw new ArgumentOutOfRangeException();

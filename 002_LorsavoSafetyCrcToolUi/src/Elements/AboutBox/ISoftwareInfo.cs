@@ -1,0 +1,7 @@
+namespace Lorsavo.SafetyCrcTool.Ui.Elements.AboutBox
+{
+    public interface ISoftwareInfo
+    {
+        string ProductVersion { get; }
+    }
+}
