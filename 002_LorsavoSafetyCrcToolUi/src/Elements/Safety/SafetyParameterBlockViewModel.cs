@@ -73,15 +73,15 @@ namespace Lorsavo.SafetyCrcTool.Ui.Elements.Safety
         {
             // Flattens all parameter groups in order, hidden ones included, so the signature
             // covers them too. A parameter is visible only if it and its group are visible, and a
-            // group with no setting counts as visible. Source values are parsed as hex, and
-            // unparseable text becomes 0.
+            // group with no setting counts as visible. Source values are parsed in each
+            // parameter's NumberFormat, and unparseable text becomes 0.
             var newParameters = new List<IIntegerParameter>(signatureCalculationGroup.ParameterGroups.SelectMany(group =>
                 group.SafetyParameters.Select(x => new IntegerParameter(x.Title, x.NumberFormat, x.Size)
                 {
                     IsReadOnly = x.IsReadOnly,
                     IsVisible = x.IsVisible && (group.IsVisible ?? true),
                     UnitText = x.UnitText,
-                    Value = ValueParser.TryParse(x.Value, NumberFormat.Hex, out var currentValue) ? currentValue : 0L
+                    Value = ValueParser.TryParse(x.Value, x.NumberFormat, out var currentValue) ? currentValue : 0L
                 })));
 
             _signatureParameter =
@@ -105,11 +105,8 @@ namespace Lorsavo.SafetyCrcTool.Ui.Elements.Safety
             if (e.PropertyName != nameof(SafetyParameterViewModel.Error))
                 return;
 
-            if (!(sender is SafetyParameterViewModel vm))
-                return;
-
-            // Follows whichever parameter last reported an Error change.
-            ShowSignatureNotAvailableText = !string.IsNullOrEmpty(vm.Error);
+            // True while any parameter of the block holds an error.
+            ShowSignatureNotAvailableText = SafetyParametersVms.Any(vm => !string.IsNullOrEmpty(vm.Error));
         }
 
         private void SignatureParameter_ValueChanged(object sender, EventArgs e)
