@@ -4,6 +4,7 @@ using Lorsavo.SafetyCrcTool.Common.CrcCalculation;
 using Lorsavo.SafetyCrcTool.Common.SafetyDevice;
 using Lorsavo.SafetyCrcTool.Common.Utils;
 using Lorsavo.SafetyCrcTool.Ui.Elements.Safety;
+using Lorsavo.SafetyCrcTool.Ui.Parameters;
 using Lorsavo.SafetyCrcTool.Ui.ViewModels;
 using Newtonsoft.Json;
 using Xunit;
@@ -73,6 +74,12 @@ namespace Lorsavo.SafetyCrcTool.Tests
             Assert.False(application.ShowSignatureNotAvailableText);
             Assert.Equal(Signature(0xB8, 0x0B, 0x00, 0x00, 0x32, 0x00, 0x01, 0xEF, 0xCD, 0xAB, 0x78, 0x56, 0x34, 0x12),
                 application.SignatureParameterValue);
+
+            // An 8-byte parameter takes values up to long.MaxValue.
+            var wide = new IntegerParameter("Wide", NumberFormat.Hex, 8);
+            var wideEditor = new SafetyParameterViewModel(wide) { DisplayValue = "0x0102030405060708" };
+            Assert.Equal(string.Empty, wideEditor.Error);
+            Assert.Equal(new byte[] { 8, 7, 6, 5, 4, 3, 2, 1 }, wide.GetBytes());
         }
 
         [Fact]
