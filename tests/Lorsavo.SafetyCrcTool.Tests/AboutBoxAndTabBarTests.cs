@@ -3,6 +3,7 @@ using System.Linq;
 using Caliburn.Micro;
 using Lorsavo.SafetyCrcTool.Ui.Elements.AboutBox;
 using Lorsavo.SafetyCrcTool.Ui.Elements.AboutBox.Licenses;
+using Lorsavo.SafetyCrcTool.Ui.Elements.Dialogs;
 using Lorsavo.SafetyCrcTool.Ui.Elements.Tabs;
 using Lorsavo.SafetyCrcTool.Ui.ViewModels;
 using Xunit;
@@ -42,6 +43,14 @@ namespace Lorsavo.SafetyCrcTool.Tests
             Assert.Equal(new[] { "Caliburn.Micro", "MahApps.Metro", "Newtonsoft.Json", "Nito.HashAlgorithms" },
                 licenses.Licenses.Select(x => x.Key));
             Assert.All(licenses.Licenses, x => Assert.False(string.IsNullOrEmpty(x.Value)));
+
+            // The dialog that ShowAboutBox opens (its buttons hold WPF types, so none here) announces
+            // IsResizeable when only its height turns resizeable.
+            var dialog = new DialogViewModel("About", (IScreen)aboutBox, DialogSize.Medium, DefaultButtons.None);
+            var changed = new List<string>();
+            dialog.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
+            dialog.IsHeightResizeable = true;
+            Assert.Contains(nameof(DialogViewModel.IsResizeable), changed);
         }
 
         [Fact]
@@ -69,6 +78,23 @@ namespace Lorsavo.SafetyCrcTool.Tests
 
             Assert.Equal(new ITabItem[] { null, items[0], items[1] }, changes.Select(x => x.PreviousTabItem));
             Assert.Equal(new ITabItem[] { items[0], items[1], items[2] }, changes.Select(x => x.SelectedTabItem));
+
+            // Clear drops the selection, so the fallback checks a new tab; the headline follows the tab count.
+            var headline = new List<bool>();
+            tabBar.PropertyChanged += (s, e) =>
+            {
+                if (e.PropertyName == nameof(TabBarViewModel.IsDisplayedAsHeadline))
+                    headline.Add(tabBar.IsDisplayedAsHeadline);
+            };
+            tabBar.Clear();
+            Assert.Null(tabBar.SelectedTab);
+            Assert.Same(items[2], changes.Last().PreviousTabItem);
+            var newTabs = items.Take(2).Select(x => new TabViewModel(x)).ToList();
+            tabBar.AddTabRange(newTabs);
+            tabBar.SelectTabFromTag(new TabItem("unknown"), true);
+            Assert.Same(newTabs[0], tabBar.SelectedTab);
+            Assert.Equal(new[] { true, false }, newTabs.Select(x => x.IsChecked));
+            Assert.Equal(new[] { true, false }, headline);
         }
     }
 }

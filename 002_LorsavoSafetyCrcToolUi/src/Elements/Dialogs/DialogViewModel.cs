@@ -83,7 +83,11 @@ namespace Lorsavo.SafetyCrcTool.Ui.Elements.Dialogs
         public bool IsHeightResizeable
         {
             get => _isHeightResizeable;
-            set => Set(ref _isHeightResizeable, value);
+            set
+            {
+                if (Set(ref _isHeightResizeable, value))
+                    NotifyOfPropertyChange(nameof(IsResizeable));
+            }
         }
 
         public bool IsResizeable => IsHeightResizeable || IsWidthResizeable;

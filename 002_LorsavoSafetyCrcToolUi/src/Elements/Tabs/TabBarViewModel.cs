@@ -46,7 +46,7 @@ namespace Lorsavo.SafetyCrcTool.Ui.Elements.Tabs
                 NotifyOfPropertyChange(nameof(SelectedTab));
                 // Raised only after every tab's IsChecked is synced, so handlers see a consistent
                 // tab state.
-                SelectedTabChanged?.Invoke(this, new SelectedTabChangedEventArgs(SelectedTab.TabItem, null, oldTab?.TabItem));
+                SelectedTabChanged?.Invoke(this, new SelectedTabChangedEventArgs(SelectedTab?.TabItem, null, oldTab?.TabItem));
             }
         }
 
@@ -89,8 +89,14 @@ namespace Lorsavo.SafetyCrcTool.Ui.Elements.Tabs
                 SelectedTab = Tabs.FirstOrDefault();
         }
 
+        /// <summary>
+        /// Detaches the tabs' listeners first, since the Reset event of Clear lists no removed tabs,
+        /// and leaves no tab selected.
+        /// </summary>
         public void Clear()
         {
+            Dispose();
+            SelectedTab = null;
             Tabs.Clear();
         }
 
@@ -104,6 +110,8 @@ namespace Lorsavo.SafetyCrcTool.Ui.Elements.Tabs
 
         private void Tabs_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
+            NotifyOfPropertyChange(nameof(IsDisplayedAsHeadline));
+
             if (e.Action == NotifyCollectionChangedAction.Remove)
             {
                 if (e.OldItems == null)
@@ -125,7 +133,8 @@ namespace Lorsavo.SafetyCrcTool.Ui.Elements.Tabs
             else if (e.Action == NotifyCollectionChangedAction.Reset)
             {
                 // Reset events carry no item lists, so the current tabs are re-subscribed.
-                // Removing first keeps a single subscription per tab.
+                // Removing first keeps a single subscription per tab. Clear detaches the removed
+                // tabs itself.
                 foreach (var tabVm in Tabs)
                 {
                     tabVm.PropertyChanged -= TabVm_OnPropertyChanged;
