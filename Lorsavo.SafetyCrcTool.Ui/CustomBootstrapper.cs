@@ -22,7 +22,7 @@ namespace Lorsavo.SafetyCrcTool.Ui
 
         protected abstract void ConfigureContainer(SimpleContainer container);
 
-        #region Cauburn-Micro overridings
+        #region Caliburn.Micro overrides
 
         /// <summary>
         /// Throws instead of returning null, so Bootstrapper.HandleException can treat a missing

@@ -6,7 +6,7 @@ namespace Lorsavo.SafetyCrcTool.Ui.Resources
     {
         ImageSource GetImageSource(Brush brush, Pen pen);
 
-        ImageSource GetImageSource(Brush fillBrush, float stokeThickness, Brush strokeBrush);
+        ImageSource GetImageSource(Brush fillBrush, float strokeThickness, Brush strokeBrush);
 
         ImageSource GetImageSource();
 

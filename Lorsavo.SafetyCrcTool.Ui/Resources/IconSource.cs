@@ -99,9 +99,9 @@ namespace Lorsavo.SafetyCrcTool.Ui.Resources
         /// <summary>
         /// Creates a new Pen on every call, though it is only used when nothing is cached yet.
         /// </summary>
-        public ImageSource GetImageSource(Brush fillBrush, float stokeThickness, Brush strokeBrush)
+        public ImageSource GetImageSource(Brush fillBrush, float strokeThickness, Brush strokeBrush)
         {
-            return GetImageSource(fillBrush, new Pen(strokeBrush, stokeThickness));
+            return GetImageSource(fillBrush, new Pen(strokeBrush, strokeThickness));
         }
 
         public ImageSource GetImageSource()
