@@ -57,8 +57,6 @@ namespace Lorsavo.SafetyCrcTool.Ui.Parameters
             var bytes = GetBytes();
 
             var result = _crcCalculator.Calculate(bytes);
-            var bytes8 = new byte[8];
-            result.Bytes.CopyTo(bytes8, 0);
             Value = "0x" + result.HexString;
         }
 

@@ -18,7 +18,7 @@ namespace Lorsavo.SafetyCrcTool.Ui.Parameters
             MinValue = 0;
             // Unsigned range for the byte width, e.g. dataSize 2 gives 0..65535. From 8 bytes on,
             // the range ends at long.MaxValue.
-            MaxValue = dataSize < 8 ? (1L<<(dataSize *8)) - 1 : long.MaxValue;
+            MaxValue = dataSize < sizeof(long) ? (1L << (dataSize * 8)) - 1 : long.MaxValue;
         }
 
         public event EventHandler ValueChanged;

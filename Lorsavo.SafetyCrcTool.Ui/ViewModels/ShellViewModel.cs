@@ -83,7 +83,7 @@ namespace Lorsavo.SafetyCrcTool.Ui.ViewModels
             // Subscribed after the initial selection, so the first change is announced explicitly
             // on the next line.
             TabSelectionRadioBox.PropertyChanged += TabSelectionRadioBox_PropertyChanged;
-            NotifyOfPropertyChange("SelectedConfigurationModule");
+            NotifyOfPropertyChange(nameof(SelectedConfigurationModule));
         }
 
         private RadioBoxItem CreateTab(SafetyModule safetyModule)
@@ -95,9 +95,9 @@ namespace Lorsavo.SafetyCrcTool.Ui.ViewModels
 
         private void TabSelectionRadioBox_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (e.PropertyName != "SelectedItem") return;
+            if (e.PropertyName != nameof(RadioBoxViewModel.SelectedItem)) return;
 
-            NotifyOfPropertyChange("SelectedConfigurationModule");
+            NotifyOfPropertyChange(nameof(SelectedConfigurationModule));
         }
     }
 }

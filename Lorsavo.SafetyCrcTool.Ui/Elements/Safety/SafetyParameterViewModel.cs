@@ -113,8 +113,7 @@ namespace Lorsavo.SafetyCrcTool.Ui.Elements.Safety
         {
             // Reached from DisplayValue only after Validate succeeded, so the 0 fallback is not
             // hit there.
-            var result = ValueParser.TryParse(text, _format, out var convertedValue) ? convertedValue : 0;
-            return result;
+            return ValueParser.TryParse(text, _format, out var convertedValue) ? convertedValue : 0;
         }
 
         private void ParameterOnValueChanged(object sender, EventArgs e)
